@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.Color.
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static Color red { get { return new Color(1, 0, 0); } }
+		public static Color cyan { get { return new Color(0, 1, 1); } }
+	}
+}

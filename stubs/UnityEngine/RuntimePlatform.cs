@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.RuntimePlatform.
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+}
