@@ -27,6 +27,7 @@ public class ObjectiveScreenScript : MonoBehaviour {
 	void Start () {
 		// Slowed time during the objective screen; enableObjectiveScreen restores normal speed.
 		Time.timeScale = 0.25f;
+        backButton.GetComponent<DialogButton>().TouchDown_Click_Event += backButtonClicked;
         // Both arrays are indexed by level; objective text holds ten entries, so levelNo must be 0
         // to 9.
         recomendedGun = new int[] {1, 1, 1, 2, 2, 2, 3, 3, 4, 4, 5, 6};

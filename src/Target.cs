@@ -202,10 +202,10 @@ public class Target : MonoBehaviour {
                   multiTargetHits[0] = true;
                 score += 150;
                 isAlreadyHit = true;
-                GameObject temp = Instantiate(tManager.scoreText) as GameObject;
-                temp.transform.position = hit.point;
-                temp.transform.parent = hit.collider.transform;
-                temp.GetComponent<TextAnimation>().showScore(150);
+                GameObject scoreTemp = Instantiate(tManager.scoreText) as GameObject;
+                scoreTemp.transform.position = hit.point;
+                scoreTemp.transform.parent = hit.collider.transform;
+                scoreTemp.GetComponent<TextAnimation>().showScore(150);
                 return true;
             }
             return false;

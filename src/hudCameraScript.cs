@@ -119,6 +119,7 @@ public class HudCameraScript : MonoBehaviour {
 
 	public void hideWeaponSwitchButton (bool hide)
 	{
+		switchButton.SetActive (!hide);
 	}
 	void Update () {
 		// Each touch is raycast separately, so two fingers can hold the fire button and tap the
