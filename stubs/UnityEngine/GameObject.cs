@@ -69,8 +69,10 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
+		/// <summary>Calls the method on each script of the object; an inactive object gets no message.</summary>
 		public void SendMessage(string methodName, object value)
 		{
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !c.destroyed) mb.Call(methodName, value);
 		}
