@@ -33,7 +33,7 @@ namespace UnityEngine
 		{
 			Vector2 ndc = Ndc(position), e = Extent;
 			if (orthographic)
-				return new Ray(transform.TransformPoint(new Vector3(ndc.x * e.x, ndc.y * e.y, 0) ), transform.forward);
+				return new Ray(transform.position + transform.rotation * new Vector3(ndc.x * e.x, ndc.y * e.y, 0), transform.forward);
 			return new Ray(transform.position, transform.rotation * new Vector3(ndc.x * e.x, ndc.y * e.y, 1));
 		}
 

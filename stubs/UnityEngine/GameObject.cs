@@ -8,7 +8,6 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelfValue = true;
 		internal bool inScene;
 
 		public string tag = "Untagged";
@@ -28,18 +27,18 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 
-		public bool activeSelf { get { return activeSelfValue; } internal set { activeSelfValue = value; } }
+		public bool activeSelf { get; internal set; } = true;
 
 		public bool activeInHierarchy
 		{
-			get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
 		{
-			if (value == activeSelfValue) return;
+			if (value == activeSelf) return;
 			bool parentActive = transform.parent == null || transform.parent.gameObject.activeInHierarchy;
-			activeSelfValue = value;
+			activeSelf = value;
 			if (!parentActive || !Engine.IsInScene(this)) return;
 			if (value) Engine.Activate(transform);
 			else Engine.Deactivate(transform);
