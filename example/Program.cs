@@ -115,15 +115,21 @@ public static class Program
 	{
 		string text = go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", position " + go.transform.position
 			+ ", euler " + go.transform.eulerAngles + ", scale " + go.transform.localScale;
-		if (go.GetComponent<TextMesh>() != null) text += ", text \"" + go.GetComponent<TextMesh>().text + "\"";
+		TextMesh mesh = go.GetComponent<TextMesh>();
+		if (mesh != null) text += ", text \"" + mesh.text + "\"";
 		Sprite sprite = go.GetComponent<SpriteRenderer>()?.sprite ?? go.GetComponent<Image>()?.sprite;
 		if (sprite) text += ", sprite " + sprite.name;
-		foreach (AudioSource source in new[] { go.GetComponent<AudioSource>() }.Where(s => s != null))
+		AudioSource source = go.GetComponent<AudioSource>();
+		if (source != null)
 			text += ", audio " + (source.isPlaying ? "playing " + source.clip?.name : "stopped") + (source.lastOneShot ? ", last one-shot " + source.lastOneShot.name : "");
-		if (go.GetComponent<Animation>()?.playingClip != null) text += ", animation " + go.GetComponent<Animation>().playingClip;
-		if (go.GetComponent<Camera>() != null) text += ", field of view " + go.GetComponent<Camera>().fieldOfView;
-		if (go.GetComponent<Enemy>() != null) text += ", health " + go.GetComponent<Enemy>().health;
-		if (go.GetComponent<Way_Points>() != null) text += ", node " + go.GetComponent<Way_Points>().currentNodeIndex;
+		string clip = go.GetComponent<Animation>()?.playingClip;
+		if (clip != null) text += ", animation " + clip;
+		Camera camera = go.GetComponent<Camera>();
+		if (camera != null) text += ", field of view " + camera.fieldOfView;
+		Enemy enemy = go.GetComponent<Enemy>();
+		if (enemy != null) text += ", health " + enemy.health;
+		Way_Points track = go.GetComponent<Way_Points>();
+		if (track != null) text += ", node " + track.currentNodeIndex;
 		return text;
 	}
 }
