@@ -40,11 +40,6 @@ public static class SceneKit
 		return go;
 	}
 
-	public static T With<T>(GameObject go) where T : Component
-	{
-		return go.GetComponent<T>() ?? go.AddComponent<T>();
-	}
-
 	public static TextMesh Text(string name, Transform parent, Vector3 localPosition, string text = "", bool active = true)
 	{
 		TextMesh mesh = Make(name, parent, localPosition, active).AddComponent<TextMesh>();

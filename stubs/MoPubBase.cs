@@ -1,10 +1,10 @@
 // Stand-in for the MoPub ads SDK's shared types: ad positions and consent states.
 public class MoPubBase
 {
-	public enum AdPosition { TopLeft, TopCenter, TopRight, Centered, BottomLeft, BottomCenter, BottomRight }
+	public enum AdPosition { TopCenter }
 
 	public static class Consent
 	{
-		public enum Status { Unknown, Denied, DoNotTrack, PotentialWhitelist, Consented }
+		public enum Status { Unknown, Denied, Consented }
 	}
 }

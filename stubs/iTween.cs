@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutExpo, easeInBack, easeOutBack }
+	public enum EaseType { easeOutExpo, easeInBack, easeOutBack }
 	public enum LoopType { none }
 
 	enum Kind { Move, Scale, Rotate }
@@ -92,7 +92,6 @@ public class iTween : MonoBehaviour
 		const float s = 1.70158f;
 		switch (ease)
 		{
-			case EaseType.linear: return t;
 			case EaseType.easeInBack: return t * t * ((s + 1) * t - s);
 			case EaseType.easeOutBack: t -= 1; return t * t * ((s + 1) * t + s) + 1;
 			default: return t >= 1 ? 1 : 1 - (float)Math.Pow(2, -10 * t);
