@@ -83,7 +83,8 @@ public class JoyStickCharacter : MonoBehaviour
             transform.Rotate(0, moveJoystick.GetPosition().x, 0);
         }
         // Hand-rolled gravity of 13 units per second squared, pulling down the jump velocity set
-        // by the jump button.
+        // by the jump button; on the ground the fall starts again from rest.
+        if (character.isGrounded && moveDirection.y < 0) moveDirection.y = 0;
         moveDirection.y -= 13 * Time.deltaTime;
         character.Move(moveDirection * Time.deltaTime);
 

@@ -25,8 +25,8 @@ public class Scope : MonoBehaviour {
 
         // Both axes use the same sine term, so with equal settings the sway moves along a
         // diagonal.
-        idleX = Mathf.Sin(Time.time * swayDelayX) * xDivider;
-        idleY = Mathf.Sin(Time.time * swayDelayY) * yDivider;
+        idleX = Mathf.Sin(Time.time * swayDelayX) / xDivider;
+        idleY = Mathf.Sin(Time.time * swayDelayY) / yDivider;
         // Adds the sway to the current angles every frame, so it builds up instead of swinging
         // around a fixed aim.
         camera.transform.localEulerAngles = new Vector3(camera.transform.localEulerAngles.x + idleX, camera.transform.localEulerAngles.y + idleY, camera.transform.localEulerAngles.z);

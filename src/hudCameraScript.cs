@@ -109,7 +109,9 @@ public class HudCameraScript : MonoBehaviour {
 		iTween.MoveTo(levelStrip,iTween.Hash("x",-8.0f,"easeType"  ,iTween.EaseType.easeInBack,
 											"loopType",iTween.LoopType.none,"time",1.0f, "delay", 2.0f));
 		progressBar.GetComponent<AnimationEventsScript> ().progressBarFinished_Event += progressbarFinished;
+		checkListDialogOldPosition = checkListDialog.transform.position;
 		lifeAndTimeBar = GameObject.Find ("life and time");
+		mAudioSource2 = gameObject.AddComponent<AudioSource>();
 		// In Level_0 the life and time bar is hidden, and gameCalculation only counts down while
 		// that bar is active, so the timer stays frozen there.
 		if (Application.loadedLevelName == "Level_0") {
@@ -255,7 +257,7 @@ public class HudCameraScript : MonoBehaviour {
 				Time.timeScale=1;
 			}
 			helpScreen.SetActive(isHelpShown);
-			soundManager.GetComponent<AudioSource>().mute = !isHelpShown;
+			soundManager.GetComponent<AudioSource>().mute = isHelpShown;
 			Debug.Log("Paused With Leadbolt interstitial ");
 		}
 	}
@@ -791,7 +793,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	void setLevelValues()
 	{
-		// For a level outside 0–15, lifes keeps its inspector value.
+		// For a level outside 0–15, mytime is 1000 and lifes keeps its inspector value.
 		switch(PlayerPrefs.GetInt("Level"))
 		{
 		case 0:
@@ -858,7 +860,9 @@ public class HudCameraScript : MonoBehaviour {
 			mytime=200;
 			lifes=2;
 			break;
+		default:
+			mytime = 1000.0f;
+			break;
 		}
-		mytime = 1000.0f;
 	}
 }

@@ -26,7 +26,7 @@ public class HudTests
 	{
 		HudCameraScript hud = Load(1);
 		Play.Do("wait 1");
-		Assert.Equal(999, hud.mytime, 0);
+		Assert.Equal(49, hud.mytime, 0);
 		Assert.Equal(hud.timeBarValue, Play.Find("Time bar").transform.localScale.x);
 		Assert.Equal(200, hud.earning);
 		hud.mytime = 0.01f;
@@ -65,9 +65,10 @@ public class HudTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Play.Find("Help screen").activeSelf);
 		Assert.False(hud.isPause);
+		Assert.True(Play.Get<AudioSource>("Sound Manager").mute);
 		Play.Do("tap Help");
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Play.Find("Help screen").activeSelf);
+		Assert.False(Play.Find("Help screen").activeSelf || Play.Get<AudioSource>("Sound Manager").mute);
 	}
 
 	[Fact]
@@ -81,6 +82,10 @@ public class HudTests
 		Assert.False(Play.Find("Blood").activeSelf);
 		hud.updateHealthBar(-10, 120);
 		Assert.Equal(0.25f, Play.Find("Health bar").transform.localScale.x);
+		int lifes = hud.lifes;
+		hud.consumeLife();
+		Assert.Equal(lifes - 1, hud.lifes);
+		Assert.Equal("crash", Play.Get<AudioSource>("HUD Camera").lastOneShot.name);
 	}
 
 	[Fact]
@@ -108,5 +113,11 @@ public class HudTests
 		Assert.True(hud.endPosition);
 		Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
 		Assert.False(hud.HudCamera.enabled || Play.Find("HUD buttons").activeSelf);
+
+		float listRest = Play.Find("Check list dialog").transform.position.y;
+		Play.Do("send HUD Camera showGasStationDialog", "wait 4.6");
+		Assert.Equal(listRest + 5, Play.Find("Check list dialog").transform.position.y, 3);
+		Play.Do("wait 2.1");
+		Assert.Equal(listRest - 5, Play.Find("Check list dialog").transform.position.y, 3);
 	}
 }

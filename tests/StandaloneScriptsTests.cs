@@ -181,6 +181,15 @@ public class StandaloneScriptsTests
 		Engine.RunFrames(1);
 		Assert.True(player.transform.position.y > y);
 		Assert.Equal(new Vector3(0, 5000, 0), model.GetComponent<Rigidbody>().addedForce);
+		// It lands on a ledge and stands there; stepping off, the fall starts from rest.
+		var ledge = new GameObject("Ledge").AddComponent<BoxCollider>();
+		ledge.transform.position = player.transform.position - new Vector3(0, 1, 0);
+		Engine.Run(5);
+		Assert.Equal(ledge.transform.position.y + 0.5f, player.transform.position.y, 3);
+		ledge.gameObject.SetActive(false);
+		y = player.transform.position.y;
+		Engine.RunFrames(1);
+		Assert.InRange(player.transform.position.y, y - 0.01f, y);
 	}
 
 	[Fact]
@@ -236,16 +245,15 @@ public class StandaloneScriptsTests
 	}
 
 	[Fact]
-	public void ScopeSwayBuildsUpOnTheMainCameraAlongADiagonal()
+	public void ScopeSwaysTheMainCameraSlightlyAlongADiagonal()
 	{
-		Scope scope = Load<Scope>();
-		scope.xDivider = scope.yDivider = 1;
+		Load<Scope>();
 		Engine.RunFrames(25);
 		double sway = 0;
-		for (int frame = 1; frame <= 25; frame++) sway += System.Math.Sin(frame * 0.02 * 3.25);
+		for (int frame = 1; frame <= 25; frame++) sway += System.Math.Sin(frame * 0.02 * 3.25) / 4800;
 		Vector3 angles = Camera.main.transform.localEulerAngles;
-		Assert.Equal(sway, angles.x, 2);
-		Assert.Equal(sway, angles.y, 2);
+		Assert.Equal(sway, angles.x, 4);
+		Assert.Equal(sway, angles.y, 4);
 	}
 
 	[Fact]

@@ -1,9 +1,18 @@
-// Stand-in for UnityEngine.CharacterController: moves its transform with no collisions.
+// Stand-in for UnityEngine.CharacterController: moves its transform; a downward Move stops on the
+// first box collider below, which grounds it.
 namespace UnityEngine
 {
 	public class CharacterController : Component
 	{
-		public void Move(Vector3 motion) { transform.position += motion; }
+		public bool isGrounded { get; private set; }
+
+		public void Move(Vector3 motion)
+		{
+			RaycastHit hit = new RaycastHit();
+			isGrounded = motion.y < 0 && Physics.Raycast(transform.position, -Vector3.up, out hit, -motion.y);
+			if (isGrounded) motion.y = hit.point.y - transform.position.y;
+			transform.position += motion;
+		}
 
 		/// <summary>Moves at speed over the frame, on the ground plane.</summary>
 		public bool SimpleMove(Vector3 speed)
