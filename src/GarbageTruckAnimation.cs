@@ -31,7 +31,7 @@ public class GarbageTruckAnimation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (lowerLifterStand){
-			float angle = lifter.transform.rotation.x-Time.deltaTime*lifterAngle;
+			float angle = -Time.deltaTime*lifterAngle;
 			// The lifter keeps turning while its Euler x is above 270 and stops on the first frame
 			// at or below it.
 			if (lifter.transform.rotation.eulerAngles.x> (270)){
@@ -41,7 +41,7 @@ public class GarbageTruckAnimation : MonoBehaviour {
 				lifterStandLowered = true;
 			}
 		} else if (lifterStandLowered && lowerShutter){
-		float angle = shutter.transform.rotation.x+Time.deltaTime*shutterAngle;
+		float angle = Time.deltaTime*shutterAngle;
             Debug.Log("Shutter Angle : " + shutter.transform.eulerAngles.x); 
 			// The shutter turns while its x is below 100 or above 331, so it passes through 0 and
 			// stops once x lands within 100..331.
@@ -54,7 +54,7 @@ public class GarbageTruckAnimation : MonoBehaviour {
 			}
 		}
         else if (lowerTruckBody || shutterLowered){
-			float angle = body.transform.rotation.x-Time.deltaTime*truckBodyAngle;
+			float angle = -Time.deltaTime*truckBodyAngle;
             Debug.Log("TruckBody Angle : " + shutter.transform.eulerAngles.x); 
             if (body.transform.rotation.eulerAngles.x > 300)
             {

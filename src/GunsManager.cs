@@ -51,6 +51,8 @@ public class GunsManager : MonoBehaviour
 
     public void switchGun(bool antiairCraftGun)
     {
+        // Leaves scope view first, so the previous gun's hidden child shows again.
+        if (isScopeEnable) enableScope();
         if (antiairCraftGun)
         {
             guns[GameConstants.gunIndex].SetActive(false);
@@ -68,6 +70,7 @@ public class GunsManager : MonoBehaviour
         
         // Refreshed after every switch so scope, sound and fire calls reach the active gun.
         gun = guns[GameConstants.gunIndex].GetComponent<Gun>();
+        scopeButton.SetActive(gun.isScoped);
     }
 
     public void enableScope()

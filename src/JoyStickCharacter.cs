@@ -132,8 +132,8 @@ public class JoyStickCharacter : MonoBehaviour
 
     public bool CheckRaycasting()
     {
-        // The ray starts 5 units left on world x and 2 units up from the character.
-        Vector3 rayOrigin = new Vector3(this.transform.position.x - 5, this.transform.position.y + 2, this.transform.position.z);
+        // The ray starts 5 units to the character's left and 2 units up.
+        Vector3 rayOrigin = this.transform.position - this.transform.right * 5 + Vector3.up * 2;
         Debug.DrawRay(rayOrigin, this.transform.forward * 6, Color.red);
         if (Physics.Raycast(rayOrigin, transform.TransformDirection(Vector3.forward), out hit, 6f))
         {

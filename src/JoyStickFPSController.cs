@@ -46,7 +46,7 @@ public class JoyStickFPSController : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (enemyManager.checkIfLevelComplete())
+        if (enemyManager.checkIfLevelComplete() && !IsInvoking("levelCompleted"))
         {
             Debug.Log("Level Complete");
             // Slows time for the one-second delay before loading the result screen; levelCompleted
@@ -177,7 +177,7 @@ public class JoyStickFPSController : MonoBehaviour
                 }
             }
 
-            if (enemyManager.checkIfLevelComplete())
+            if (enemyManager.checkIfLevelComplete() && !IsInvoking("levelCompleted"))
             {
                 Debug.Log("Level Complete");
                 Time.timeScale = .2f;

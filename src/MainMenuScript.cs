@@ -58,9 +58,10 @@ public class MainMenuScript : MonoBehaviour {
 			iTween.MoveTo(exitDialog,iTween.Hash("y",0.5f,"easeType",iTween.EaseType.easeOutBack,"loopType",iTween.LoopType.none,
 				"time", 1.0f));
 
-			if(PlayerPrefs.GetInt(MoPubAds._RemoveAdPrefs) == 0)
+			if(PlayerPrefs.GetInt(MoPubAds._RemoveAdPrefs) == 0 && !isAdShownOnEscape)
 			{
 				MoPubAds.showAd (MoPubAds._interstitialOnStartId);
+				isAdShownOnEscape = true;
 			}
         }
 	}

@@ -24,7 +24,8 @@ public class TroopsEnabler : MonoBehaviour
 	void OnTriggerEnter (Collider collider)
 	{
 		Debug.Log ("Paratrooper Enabler: collider name: " + collider.name);
-		if (collider.name == "Engine" && troops[0].transform.parent.gameObject.activeSelf) {
+		if (collider.name == "Engine" && !troopersStartFallingDown && troops[0].transform.parent.gameObject.activeSelf) {
+			troopersStartFallingDown = true;
 			StartCoroutine("startTroopers");
 		}
 	}

@@ -81,9 +81,7 @@ public class StandaloneScriptsTests
 		{
 			truck = new GameObject("Truck").AddComponent<GarbageTruckAnimation>();
 			truck.lifter = new GameObject("Lifter");
-			// -60 rather than 300: the lifter's step adds the rotation's x component (negative here);
-			// from a positive one, as Euler(300) gives, the step shrinks to 0 before it stops.
-			truck.lifter.transform.eulerAngles = new Vector3(-60, 0, 0);
+			truck.lifter.transform.eulerAngles = new Vector3(300, 0, 0);
 			truck.shutter = new GameObject("Shutter");
 			truck.body = new GameObject("Body");
 			truck.body.transform.eulerAngles = new Vector3(-30, 0, 0);
@@ -105,7 +103,7 @@ public class StandaloneScriptsTests
 				}
 		}
 		Assert.Equal(1, first[0]);
-		Assert.True(last[0] < first[1] && last[1] < first[2] && last[2] < 300, string.Join(",", first) + " " + string.Join(",", last));
+		Assert.True(last[0] < first[1] && last[1] < first[2] && last[2] < 400, string.Join(",", first) + " " + string.Join(",", last));
 		Assert.InRange(truck.lifter.transform.eulerAngles.x, 0, 270);
 		Assert.InRange(truck.shutter.transform.eulerAngles.x, 100, 331);
 		Assert.InRange(truck.body.transform.eulerAngles.x, 290, 300);

@@ -206,6 +206,8 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour b, string method, float delay) { invokes.Add((b, method, Time.time + delay)); }
 
+		internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Exists(i => i.behaviour == b && i.method == method); }
+
 		internal static void StartCoroutine(MonoBehaviour b, IEnumerator body)
 		{
 			var routine = new Routine { behaviour = b, body = body };

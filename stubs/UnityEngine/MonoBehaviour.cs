@@ -16,6 +16,9 @@ namespace UnityEngine
 		/// <summary>Calls the method by name after time seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 
+		/// <summary>Whether a call of the method by Invoke is still pending.</summary>
+		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
 
 		public void StartCoroutine(string methodName)
