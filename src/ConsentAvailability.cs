@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ConsentAvailability : MonoBehaviour {
 
-	private MoPubBase.Consent.Status cc;
+	private MoPubBase.Consent.Status consentStatus;
 	public string PrivacyPolicyURL;
 	public GameObject PrivacyStatusBtn;
 
@@ -16,9 +16,9 @@ public class ConsentAvailability : MonoBehaviour {
 	void Start () {
 		_isGdprApplicable = MoPubAndroid.IsGdprApplicable;
 
-		// cc is never assigned, so it keeps its default status, and the button is shown whenever
+		// consentStatus is never assigned, so it keeps its default status, and the button is shown whenever
 		// that default is neither Consented nor Denied.
-		if (cc != MoPubBase.Consent.Status.Consented && cc != MoPubBase.Consent.Status.Denied) {
+		if (consentStatus != MoPubBase.Consent.Status.Consented && consentStatus != MoPubBase.Consent.Status.Denied) {
 			Debug.Log ("Not Consented"); PrivacyStatusBtn.SetActive (true);
 		}
 	}
