@@ -324,7 +324,7 @@ public class HudCameraScript : MonoBehaviour {
 		showBlood ();
 		if (currentValue >= 0) {
 			// For example, 30 of 120 gives a bar scale of 0.25.
-			float healthVal = 1.0f * (currentValue / (1.0f * (totalValue)));
+			float healthVal = currentValue / (1.0f * totalValue);
 			healthBar.transform.localScale = new Vector3 (healthVal, 1, 1);
 		}
 	}

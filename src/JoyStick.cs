@@ -128,7 +128,7 @@ public class JoyStick : MonoBehaviour
         // Drags are projected onto a plane facing the camera through the handle, and the grab
         // offset keeps the handle from jumping to the pointer.
         plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-        Ray screenRay = _camera.ScreenPointToRay((Vector3)touch);
+        Ray screenRay = _camera.ScreenPointToRay(touch);
         float dist;
         plane.Raycast(screenRay, out dist);
         v3Offset = transform.position - screenRay.GetPoint(dist);
@@ -136,7 +136,7 @@ public class JoyStick : MonoBehaviour
 
     void OnMouseDragEvent(Vector2 touch)
     {
-        Ray screenRay = _camera.ScreenPointToRay((Vector3)touch);
+        Ray screenRay = _camera.ScreenPointToRay(touch);
         float dist;
 
         plane.Raycast(screenRay, out dist);

@@ -92,7 +92,7 @@ public class TrainController : MonoBehaviour
 
 		// Once the engine reaches or passes the level's stop node, timesUp is called again on
 		// every later frame, not just once. For level 0 this happens at node 80.
-		if (nodeIndex >= stopIndexes [(int)GameConstants.levelNo]) {
+		if (nodeIndex >= stopIndexes [GameConstants.levelNo]) {
 			joyStickFpsController.timesUp ();
 		}
 	}
@@ -129,7 +129,7 @@ public class TrainController : MonoBehaviour
 
 		// Cases 1 and 3 to 10 and the default all set both stops to node 0 with a 60-second wait.
 		// Only levels 0 and 2 have distinct stop nodes.
-		switch ((int)GameConstants.levelNo) {
+		switch (GameConstants.levelNo) {
 		case 0:
 			stopPoints = new WayPointsStop[2];  
 			stopPoints [0].index = 8;
@@ -291,12 +291,12 @@ public class TrainController : MonoBehaviour
 		// The start node and the start transform are both taken from the level number, so
 		// startLocations needs at least as many entries as the highest level used.
 		startNodeIndex = startIndexes [GameConstants.levelNo];
-		this.gameObject.transform.position = startLocations [(int)GameConstants.levelNo].position;
-		this.gameObject.transform.rotation = startLocations [(int)GameConstants.levelNo].rotation;
+		this.gameObject.transform.position = startLocations [GameConstants.levelNo].position;
+		this.gameObject.transform.rotation = startLocations [GameConstants.levelNo].rotation;
 
 		// On level 5 the player is moved onto the last bogie, raised 3.8 units and turned 180
 		// degrees. On every other level the player sits at the origin of its current parent.
-		if ((int)GameConstants.levelNo == 5) {
+		if (GameConstants.levelNo == 5) {
 			 
 			playerPosition.transform.parent = lastBogie.transform;
 			Vector3 v =	new Vector3(0,3.8f,0);
@@ -312,7 +312,7 @@ public class TrainController : MonoBehaviour
 		// 2, 3 and 4.
 		joyStickFpsController.hudCameraScript.hideWeaponSwitchButton (true);
 
-		if ((int)GameConstants.levelNo == 2 || (int)GameConstants.levelNo == 3 || (int)GameConstants.levelNo == 4) {
+		if (GameConstants.levelNo == 2 || GameConstants.levelNo == 3 || GameConstants.levelNo == 4) {
 			joyStickFpsController.hudCameraScript.hideWeaponSwitchButton (false);
 		}
 
