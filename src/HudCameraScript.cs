@@ -272,10 +272,8 @@ public class HudCameraScript : MonoBehaviour {
 		if (!isPause ) {
 			if(lifeAndTimeBar && lifeAndTimeBar.activeSelf)
 			{
+			// With timeScale at 0, deltaTime is 0, so the help screen freezes mytime as well.
 			mytime = mytime - Time.deltaTime;
-			float ab = mytime / totalTime;
-				// With timeScale at 0, deltaTime is 0, so the help screen freezes mytime as well.
-				float cd = ab - 0.86625f;
 			if(!gameOver)
 				{
 				// Uses the time one frame ahead. For example, mytime 500 of totalTime 1000 gives a
@@ -375,7 +373,6 @@ public class HudCameraScript : MonoBehaviour {
 
 	public void animateTruck()
 	{
-		int level = PlayerPrefs.GetInt("Level");
 		insideView.SetActive (false);
 		outsideView.SetActive (false);
 		insideCamera = false;
@@ -390,7 +387,6 @@ public class HudCameraScript : MonoBehaviour {
 
 	public void animate2Truck()
 	{
-		int level = PlayerPrefs.GetInt("Level");
 			insideView.SetActive (false);
 			outsideView.SetActive (false);
 

@@ -16,11 +16,6 @@ public class Scope : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        var pos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-
-        Vector3 screenPos;
-        screenPos = camera.WorldToScreenPoint(pos);
-
         Debug.DrawRay(this.transform.position, this.transform.forward * 100, Color.cyan);
 
         // Both axes use the same sine term, so with equal settings the sway moves along a

@@ -18,16 +18,14 @@ public class ScopeZoomHandler : MonoBehaviour
     {
         if (Lever != null)
         {
-            {
-                float leverPosY = Mathf.Clamp(Lever.localPosition.y, leverMinY, leverMaxY);
-                Lever.localPosition = new Vector3(Lever.localPosition.x, leverPosY, Lever.localPosition.z);
-            }
+            float leverPosY = Mathf.Clamp(Lever.localPosition.y, leverMinY, leverMaxY);
+            Lever.localPosition = new Vector3(Lever.localPosition.x, leverPosY, Lever.localPosition.z);
         }
     }
     // Use this for initialization
     void Start()
     {
-        LeverScreenPosition = HudCamera.WorldToScreenPoint(new Vector3(Lever.position.x, Lever.position.y, Lever.position.z));
+        LeverScreenPosition = HudCamera.WorldToScreenPoint(Lever.position);
         // Zoom range is 60 minus the gun's scope power, read once at Start; a gun switched later
         // keeps the old range.
         zoomPercentage = 60 - gManager.getScopePower();

@@ -299,10 +299,8 @@ public class TrainController : MonoBehaviour
 		if (GameConstants.levelNo == 5) {
 			 
 			playerPosition.transform.parent = lastBogie.transform;
-			Vector3 v =	new Vector3(0,3.8f,0);
-			Vector3 rot =	new Vector3(0,180,0);
-			playerPosition.transform.localPosition = v;
-			playerPosition.transform.localRotation = Quaternion.Euler(rot);
+			playerPosition.transform.localPosition = new Vector3(0,3.8f,0);
+			playerPosition.transform.localRotation = Quaternion.Euler(new Vector3(0,180,0));
 		} else {
 			playerPosition.transform.localPosition = Vector3.zero;
 			playerPosition.transform.localRotation = Quaternion.Euler(Vector3.zero);
