@@ -75,14 +75,14 @@ public class GameOverScript : MonoBehaviour
 			mAudioSource2.clip = levelCompleteClip;
 			mAudioSource2.Play();
 
-            int x = PlayerPrefs.GetInt("GamePlayCount");
-            x = x +1;
-            PlayerPrefs.SetInt("GamePlayCount", x);
+            int gamePlayCount = PlayerPrefs.GetInt("GamePlayCount");
+            gamePlayCount = gamePlayCount +1;
+            PlayerPrefs.SetInt("GamePlayCount", gamePlayCount);
             if (PlayerPrefs.GetInt("RateUs") == 0)
             {
                 // While not yet rated, the rating dialog slides in on the 3rd, 5th, 7th and later
                 // odd completion counts. The No and Feedback buttons slide it back to y -5.
-                if (x >= 3 && x%2 == 1)
+                if (gamePlayCount >= 3 && gamePlayCount%2 == 1)
                 {   
                     iTween.MoveTo(dialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
                 }
